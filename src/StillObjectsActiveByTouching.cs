@@ -1,0 +1,82 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
+{
+    public int ButtonNo = 0;
+
+    private bool Detected = true;
+
+    public UnityEngine.GameObject ArrangedMicrowaveOven;
+
+    public UnityEngine.GameObject UnArrangedFridge;
+
+    public UnityEngine.GameObject ArrangedFridge;
+
+    public UnityEngine.GameObject ArrangedBottleFridge;
+
+    public virtual void Update()
+    {
+        var swit = true;
+        if (AppController.isPaused != swit && Input.touchCount == 1)
+        {
+            var wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+            var touchPos = new Vector2(wp.x, wp.y);
+            var phase = Input.GetTouch(0).phase;
+
+            int btnno;
+
+            if (phase == TouchPhase.Began && Detected)
+            {
+                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                {
+                    btnno = ButtonNo;
+                    // Tidying the microwave swaps in the arranged object and counts one step
+                    // toward completion.
+                    if (btnno == 1)
+                    {
+                        ArrangedMicrowaveOven.SetActive(true);
+                        this.gameObject.SetActive(false);
+                        AppController.LevelComplete++;
+                    }
+                    else if (btnno == 2)
+                    {
+                        // FridgeActivate alternates between 1 and 2 on each tap; only the switch
+                        // from 1 to 2 adds to LevelComplete.
+                        if (AppController.FridgeActivate == 2)
+                        {
+                            this.gameObject.SetActive(false);
+                            UnArrangedFridge.SetActive(true);
+                            ArrangedBottleFridge.SetActive(true);
+                            AppController.FridgeActivate = 1;
+                        }
+                        else if (AppController.FridgeActivate == 1)
+                        {
+                            this.gameObject.SetActive(false);
+                            ArrangedFridge.SetActive(true);
+                            ArrangedBottleFridge.SetActive(false);
+                            AppController.FridgeActivate = 2;
+                            // cnt1 is local and always becomes 1, so this branch adds one on every
+                            // switch to state 2.
+                            int cnt1 = 0;
+                            cnt1++;
+                            if (cnt1 == 1) AppController.LevelComplete++;
+                        }
+
+                    }
+                }
+                Detected = false;
+            }
+
+            if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
+            {
+                if (!Detected)
+                    Detected = true;
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
