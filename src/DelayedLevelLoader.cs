@@ -8,6 +8,11 @@ public class DelayedLevelLoader : UnityEngine.MonoBehaviour
     {
     }
 
+    public virtual void Start()
+    {
+        StartCoroutine(NextLevel());
+    }
+
     /// <summary>
     /// Waits one second of scaled game time, then always loads scene 1; a paused timeScale of zero
     /// would stall it.

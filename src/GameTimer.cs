@@ -22,12 +22,12 @@ public class GameTimer : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        // Counts scaled time since the script started; 125.6 s shows as 2:6.
+        // Counts scaled time since the script started; 125.6 s shows as 2:5.
         Timer = Timer + Time.deltaTime;
         Minutes = Mathf.Floor(Timer / 60);
         Seconds = Timer % 60;
-        // Seconds are rounded and not zero-padded, so 59.6 s shows 0:60.
-        gText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Minutes, ":"), (object)Mathf.RoundToInt(Seconds));
+        // Seconds are whole and not zero-padded, so 59.6 s shows 0:59.
+        gText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Minutes, ":"), (object)Mathf.FloorToInt(Seconds));
     }
 
     public virtual void Main()

@@ -37,6 +37,7 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
                 if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
                 {
                     btnno = ButtonNo;
+                    if (btnno >= 6 && btnno <= 10) AppController.levelCheck = btnno - 4;
                     if (btnno == 1)
                     {
                         One.SetActive(true);

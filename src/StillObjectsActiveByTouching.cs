@@ -7,6 +7,8 @@ public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
 
     private bool Detected = true;
 
+    private int cnt1 = 0;
+
     public UnityEngine.GameObject ArrangedMicrowaveOven;
 
     public UnityEngine.GameObject UnArrangedFridge;
@@ -41,7 +43,7 @@ public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
                     }
                     else if (btnno == 2)
                     {
-                        // FridgeActivate alternates between 1 and 2 on each tap; only the switch
+                        // FridgeActivate alternates between 1 and 2 on each tap; only the first switch
                         // from 1 to 2 adds to LevelComplete.
                         if (AppController.FridgeActivate == 2)
                         {
@@ -56,9 +58,7 @@ public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
                             ArrangedFridge.SetActive(true);
                             ArrangedBottleFridge.SetActive(false);
                             AppController.FridgeActivate = 2;
-                            // cnt1 is local and always becomes 1, so this branch adds one on every
-                            // switch to state 2.
-                            int cnt1 = 0;
+                            // cnt1 lives on this fridge, so its arrangement counts once a round.
                             cnt1++;
                             if (cnt1 == 1) AppController.LevelComplete++;
                         }

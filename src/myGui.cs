@@ -46,9 +46,9 @@ public class myGui : MonoBehaviour
                 if (ChartBoostAndroid.hasCachedInterstitial("GameLoopEnd"))
                     ChartBoostAndroid.showInterstitial("GameLoopEnd");
             }
-            // For example, Timer 125.6 gives Minutes 2 and Seconds 6, shown as "02:06".
+            // For example, Timer 125.6 gives Minutes 2 and Seconds 5, shown as "02:05".
             Minutes = Mathf.Floor(Timer / 60);
-            Seconds = Mathf.RoundToInt(Timer % 60);
+            Seconds = Mathf.FloorToInt(Timer % 60);
             string ConvMin = null;
             string ConvSec = null;
             ConvMin = Minutes.ToString();
