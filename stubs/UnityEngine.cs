@@ -378,6 +378,24 @@ namespace UnityEngine
             Screen.width = 1280; Screen.height = 720; Screen.sleepTimeout = -2; AudioListener.pause = false;
         }
 
+        // An object of a scene at a point, with a 100 x 100 box collider and a script set as the inspector would.
+        public static T Add<T>(string name, float x, float y, Action<T> set = null) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.position = new Vector3(x, y, 0);
+            go.AddComponent<Collider2D>().size = new Vector2(100, 100);
+            var c = go.AddComponent<T>();
+            if (set != null) set(c);
+            return c;
+        }
+
+        public static GameObject Hidden(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
         // Destroys every object not kept by DontDestroyOnLoad, then builds the scene and wakes its objects.
         public static void Load(int index)
         {

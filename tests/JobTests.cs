@@ -7,7 +7,7 @@ public class JobTests : GameTest
     [Fact]
     public void MainMenuPlayCachesBothInterstitialsAndOpensLevelSelect()
     {
-        Start(1, () => Add<Touch>("Play", 640, 360, t => t.ButtonNo = 1));
+        Start(1, () => Host.Add<Touch>("Play", 640, 360, t => t.ButtonNo = 1));
         Host.Tap(640, 360);
         Assert.Equal(9, Application.loadedLevel);
         Assert.True(ChartBoostAndroid.hasCachedInterstitial("GameLoopEnd"));
