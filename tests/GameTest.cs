@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static UnityEngine.Host;
 
 // The engine and the game's shared state are static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,8 +24,29 @@ public abstract class GameTest
     // Loads a scene as the player would, and plays its first frame.
     protected static void Start(int index, Action build)
     {
-        Host.Scenes[index] = build;
-        Host.Load(index);
-        Host.Frame();
+        Scenes[index] = build;
+        Load(index);
+        Frame();
+    }
+
+    // A level scene with its round reset, clock and hidden Next button; returns the button.
+    protected static GameObject PlayLevel(int index)
+    {
+        GameObject next = null;
+        Start(index, () =>
+        {
+            Add<ResetValues>("Reset", 0, 0);
+            next = Add<Tch>("Next", 100, 100, t => t.ButtonNo = 3).gameObject;
+            next.SetActive(false);
+            Add<myGui>("Clock", 640, 680, g => { g.bubbleStyle = new GUIStyle(); g.NextBtn = next; });
+        });
+        return next;
+    }
+
+    protected static void Drag(float fromX, float fromY, float toX, float toY)
+    {
+        Finger(fromX, fromY, TouchPhase.Began);
+        Finger(toX, toY, TouchPhase.Moved);
+        Finger(toX, toY, TouchPhase.Ended);
     }
 }
