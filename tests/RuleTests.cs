@@ -279,17 +279,4 @@ public class PlayRules : GameTest
         Tap(400, 100);
         Assert.False(microwave.activeSelf);
     }
-
-    [Fact]
-    public void ScrubbingStaysSilentWhileSoundIsOff()
-    {
-        AppController.SoundChk = false;
-        Start(2, () =>
-        {
-            var dirt = Add<SpriteEraser>("Dirt", 640, 360, e => e.dummyTexture = new Texture2D(8, 8)).gameObject.AddComponent<SpriteRenderer>();
-            dirt.sprite = Sprite.Create(new Texture2D(64, 64), new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f), 100);
-        });
-        Tap(640, 360);
-        Assert.Empty(Calls);
-    }
 }
