@@ -86,12 +86,12 @@ static class Program
         Say("menu after " + Time.time.ToString("0.0") + " s; music still playing "
             + GameObject.Find("MenuM").GetComponent<AudioSource>().isPlaying);
 
-        Tap(1200, 640);
-        Say("sound switch: sound on " + AppController.SoundChk + ", listener paused " + AudioListener.pause
-            + ", icon " + (GameObject.Find("SoundOff") ? "SoundOff" : "SoundOn"));
-        Tap(1200, 640);
-        Say("sound switch: sound on " + AppController.SoundChk + ", listener paused " + AudioListener.pause
-            + ", icon " + (GameObject.Find("SoundOff") ? "SoundOff" : "SoundOn"));
+        for (int i = 0; i < 2; i++)
+        {
+            Tap(1200, 640);
+            Say("sound switch: sound on " + AppController.SoundChk + ", listener paused " + AudioListener.pause
+                + ", icon " + (GameObject.Find("SoundOff") ? "SoundOff" : "SoundOn"));
+        }
         Tap(640, 360);
         Say("Play");
 

@@ -155,7 +155,7 @@ namespace UnityEngine
 
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = -1)
         {
-            return Host.Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && Host.Overlaps(c, point, new Vector2(0, 0)))
+            return Host.Enabled<Collider2D>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && Host.Overlaps(c, point, new Vector2(0, 0)))
                 .OrderBy(c => c.transform.position.z).ToArray();
         }
     }
@@ -180,8 +180,7 @@ namespace UnityEngine
         {
             get
             {
-                return Host.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null)
-                    ?? new GameObject("Main Camera").AddComponent<Camera>();
+                return Host.Enabled<Camera>().FirstOrDefault() ?? new GameObject("Main Camera").AddComponent<Camera>();
             }
         }
 
@@ -417,9 +416,9 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var b in Live())
+            foreach (var b in Enabled<MonoBehaviour>())
                 if (!b.started && IsLive(b)) { b.started = true; Send(b, "Start"); }
-            foreach (var b in Live())
+            foreach (var b in Enabled<MonoBehaviour>())
                 if (IsLive(b)) Send(b, "Update");
             foreach (var r in routines.ToList())
             {
@@ -428,7 +427,7 @@ namespace UnityEngine
             }
             Triggers();
             Labels.Clear();
-            foreach (var b in Live())
+            foreach (var b in Enabled<MonoBehaviour>())
                 if (IsLive(b)) Send(b, "OnGUI");
             Input.key = null;
             if (pending >= 0) Load(pending);
@@ -459,7 +458,7 @@ namespace UnityEngine
             var b = c as MonoBehaviour;
             if (b == null) return;
             if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
-            if (b.enabled && IsLive(b)) Send(b, "OnEnable");
+            if (IsLive(b)) Send(b, "OnEnable");
         }
 
         // Calls a message method by name; one that returns IEnumerator runs as a coroutine.
@@ -502,14 +501,10 @@ namespace UnityEngine
             return b.enabled && !b.destroyed && !b.gameObject.destroyed && b.gameObject.activeSelf;
         }
 
-        static List<MonoBehaviour> Live()
+        // The enabled components of a kind on active objects, in the order they were made.
+        internal static List<T> Enabled<T>() where T : Behaviour
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
-        }
-
-        internal static List<Collider2D> Colliders()
-        {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).Where(c => c.enabled).ToList();
         }
 
         internal static bool Overlaps(Collider2D c, Vector2 centre, Vector2 size)
@@ -521,7 +516,7 @@ namespace UnityEngine
         // OnTriggerEnter2D on both objects when two colliders begin to overlap.
         static void Triggers()
         {
-            var cs = Colliders();
+            var cs = Enabled<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cs.Count; i++)
                 for (int j = i + 1; j < cs.Count; j++)
