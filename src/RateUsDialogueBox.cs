@@ -63,11 +63,11 @@ public class RateUsDialogueBox : MonoBehaviour
                             break;
                     }
                 }
-                // Cleared for any began touch, even one that missed this button. The Moved/Ended
-                // check below re-arms it.
+                // Cleared for any began touch, even one that missed this button. The Moved, Ended
+                // or Canceled check below re-arms it.
                 Detected = false;
             }
-            if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Ended)
+            if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
             {
                 if (Detected == false)
                     Detected = true;

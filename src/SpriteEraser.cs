@@ -117,7 +117,7 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 		// (50,50), it covers 34 to 65.
 		for (int x=0; x<dummyTexture.width; x++) {
 			for (int y=0; y<dummyTexture.height; y++) {
-				Vector2 position = new Vector2 ((float)AppController.getMWidth (touchTransform.x) - (dummyTexture.width / 2) + x, (float)AppController.getMWidth (touchTransform.y) - (dummyTexture.height / 2) + y);
+				Vector2 position = new Vector2 ((float)AppController.getMWidth (touchTransform.x) - (dummyTexture.width / 2) + x, (float)AppController.getMHeight (touchTransform.y) - (dummyTexture.height / 2) + y);
 				// Edge row and column 0 are skipped, and points past width or height are dropped.
 				if (dummyTexture.GetPixel(x,y).a == 0 && !(position.x >= maskedSprite.width) && !(position.x <= 0) && !(position.y >= maskedSprite.height) && !(position.y <= 0) ) {
 					colorPixel = maskedSprite.GetPixel (Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y));

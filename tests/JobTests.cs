@@ -212,6 +212,12 @@ public class JobTests : GameTest
         Assert.Equal(1, copy.GetPixel(10, 10).a);
         Assert.Equal(1, art.GetPixel(32, 32).a);
         Assert.Equal(new[] { "playSound(1, False)" }, Calls);
+        // A wider screen leaves the height factor at 1, so a tap at the sprite's middle height clears its middle row.
+        Screen.width = 2560;
+        Load(2);
+        Frame();
+        Tap(592, 360);
+        Assert.Equal(0, dirt.sprite.texture.GetPixel(32, 32).a);
     }
 
     [Fact]
