@@ -14,10 +14,10 @@ public class Audio : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         var gamePlayMusic = GameObject.Find("GamePlayM");
-        if ((bool)((Object)gamePlayMusic))
+        if (gamePlayMusic)
         {
             SoundInit.AudioBegin = false;
-            Destroy((Object)gamePlayMusic);
+            Destroy(gamePlayMusic);
         }
     }
 

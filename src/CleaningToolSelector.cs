@@ -25,7 +25,6 @@ public class CleaningToolSelector : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var swit = true;
         if (Input.touchCount == 1)
         {
             var wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -33,32 +32,30 @@ public class CleaningToolSelector : UnityEngine.MonoBehaviour
             var touchPos = new Vector2(wp.x, wp.y);
 
             var phase = Input.GetTouch(0).phase;
-            int btnno;
 
             if (phase == TouchPhase.Began && Detected)
             {
-                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                if (this.collider2D == Physics2D.OverlapPoint(touchPos))
                 {
-                	if(AppController.SoundChk == swit)
-                	SoundPoolInit.activity.Call<int>("playSound",new object[]{1*0,false});
-                    btnno = ButtonNo;
+                	if(AppController.SoundChk)
+                	SoundPoolInit.activity.Call<int>("playSound",new object[]{0,false});
                     // Buttons 1 to 4 each make one of hint, brush, wiper or sponge active and hide
                     // the other three, so at most one is shown.
-                    if (btnno == 1)
+                    if (ButtonNo == 1)
                     {
                         ImageHint.SetActive(true);
                         Sponge.SetActive(false);
                         Viper.SetActive(false);
                         CleaningBrush.SetActive(false);
                     }
-                    else if (btnno == 2)
+                    else if (ButtonNo == 2)
                     {
                         CleaningBrush.SetActive(true);
                         ImageHint.SetActive(false);
                         Viper.SetActive(false);
                         Sponge.SetActive(false);
                     }
-                    else if (btnno == 3)
+                    else if (ButtonNo == 3)
                     {
                         Viper.SetActive(true);
                         CleaningBrush.SetActive(false);
@@ -66,14 +63,14 @@ public class CleaningToolSelector : UnityEngine.MonoBehaviour
                         Sponge.SetActive(false);
 
                     }
-                    else if (btnno == 4)
+                    else if (ButtonNo == 4)
                     {
                         Sponge.SetActive(true);
                         Viper.SetActive(false);
                         CleaningBrush.SetActive(false);
                         ImageHint.SetActive(false);
                     }
-                    else if (btnno == 5)
+                    else if (ButtonNo == 5)
                     {
                         // Raises the flag so the menu scene shows an interstitial on arrival.
                         AppController.chartBoostMainMenu = true;

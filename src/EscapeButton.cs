@@ -19,7 +19,6 @@ public class EscapeButton : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        bool swit = true;
         // Escape on level 1 quits once rated or never played; otherwise it opens the rating
         // dialogue. Higher levels go back one scene.
         if (Input.GetKeyDown(KeyCode.Escape))
@@ -40,7 +39,7 @@ public class EscapeButton : UnityEngine.MonoBehaviour
         }
 
         // Each frame keeps the listener pause state in line with the sound toggle.
-        if (AppController.SoundChk == swit)
+        if (AppController.SoundChk)
             AudioListener.pause = false;
         else if (AppController.SoundChk == false)
             AudioListener.pause = true;

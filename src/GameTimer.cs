@@ -27,7 +27,7 @@ public class GameTimer : UnityEngine.MonoBehaviour
         Minutes = Mathf.Floor(Timer / 60);
         Seconds = Timer % 60;
         // Seconds are whole and not zero-padded, so 59.6 s shows 0:59.
-        gText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Minutes, ":"), (object)Mathf.FloorToInt(Seconds));
+        gText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(Minutes, ":"), Mathf.FloorToInt(Seconds));
     }
 
     public virtual void Main()

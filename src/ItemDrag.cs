@@ -11,8 +11,7 @@ public class ItemDrag : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        bool swit = true;
-        if (AppController.isPaused != swit)
+        if (!AppController.isPaused)
         {
             if (Input.touchCount == 1)
             {
@@ -22,7 +21,7 @@ public class ItemDrag : UnityEngine.MonoBehaviour
                 if (Input.GetTouch(0).phase == TouchPhase.Began && detected == false)
                 {
                     // Only colliders on the chosen layers can start a drag.
-                    if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos, (int)layerToDetect))
+                    if (this.collider2D == Physics2D.OverlapPoint(touchPos, layerToDetect))
                     {
                         // Keeps the grab offset so the item does not snap its centre to the
                         // finger.

@@ -16,7 +16,7 @@ public class MultiRes : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Forces a 16:9 view on every screen, giving letterbox-free stretching to that ratio.
-        Camera.main.aspect = 16 * 1f / 9 * 1f;
+        Camera.main.aspect = 16f / 9f;
     }
 
     public virtual void Update()

@@ -26,11 +26,9 @@ public class OnTrigger:MonoBehaviour
 			other.gameObject.SetActive (false);
 			gameObject.SetActive (true);
 			ObjSprite = (SpriteRenderer)GetComponent (typeof(SpriteRenderer));
-			int a = 255;
-			Color v = ObjSprite.color;
-			float y = a;
-			v.a = y;
-			Color z = ObjSprite.color = v;
+			Color spriteColor = ObjSprite.color;
+			spriteColor.a = 255;
+			ObjSprite.color = spriteColor;
 			// Turning off the collider stops the placed slot from matching again and counting
 			// twice.
 			gameObject.collider2D.enabled = (false);

@@ -24,7 +24,6 @@ public class RateUsDialogueBox : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var isWin = true;
         if (Input.touchCount == 1)
         {
             var Touch = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -37,7 +36,7 @@ public class RateUsDialogueBox : MonoBehaviour
                 if (collider2D == Physics2D.OverlapPoint(touchPos))
                 {
                     // The click sound plays only when AppController.SoundChk is true.
-                    if (AppController.SoundChk == isWin)
+                    if (AppController.SoundChk)
                         SoundPoolInit.activity.Call<int>("playSound", new object[] { 0, false });
                     switch (ButtonNo)
                     {

@@ -31,14 +31,12 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
             var touchPos = new Vector2(wp.x, wp.y);
             var phase = Input.GetTouch(0).phase;
 
-            int btnno;
             if (phase == TouchPhase.Began && Detected)
             {
-                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                if (this.collider2D == Physics2D.OverlapPoint(touchPos))
                 {
-                    btnno = ButtonNo;
-                    if (btnno >= 6 && btnno <= 10) AppController.levelCheck = btnno - 4;
-                    if (btnno == 1)
+                    if (ButtonNo >= 6 && ButtonNo <= 10) AppController.levelCheck = ButtonNo - 4;
+                    if (ButtonNo == 1)
                     {
                         One.SetActive(true);
                         Two.SetActive(false);
@@ -46,7 +44,7 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
                         Four.SetActive(false);
                         Five.SetActive(false);
                     }
-                    else if (btnno == 2)
+                    else if (ButtonNo == 2)
                     {
                         Two.SetActive(true);
                         One.SetActive(false);
@@ -54,7 +52,7 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
                         Four.SetActive(false);
                         Five.SetActive(false);
                     }
-                    else if (btnno == 3)
+                    else if (ButtonNo == 3)
                     {
                         Three.SetActive(true);
                         Two.SetActive(false);
@@ -62,7 +60,7 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
                         Four.SetActive(false);
                         Five.SetActive(false);
                     }
-                    else if (btnno == 4)
+                    else if (ButtonNo == 4)
                     {
                         Three.SetActive(false);
                         Two.SetActive(false);
@@ -70,7 +68,7 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
                         Four.SetActive(true);
                         Five.SetActive(false);
                     }
-                    else if (btnno == 5)
+                    else if (ButtonNo == 5)
                     {
                         Three.SetActive(false);
                         Two.SetActive(false);
@@ -78,23 +76,23 @@ public class SceneSelectionScript : UnityEngine.MonoBehaviour
                         Four.SetActive(false);
                         Five.SetActive(true);
                     }
-                    else if (btnno == 6)
+                    else if (ButtonNo == 6)
                     {
                         Application.LoadLevel(2);
                     }
-                    else if (btnno == 7)
+                    else if (ButtonNo == 7)
                     {
                         Application.LoadLevel(3);
                     }
-                    else if (btnno == 8)
+                    else if (ButtonNo == 8)
                     {
                         Application.LoadLevel(4);
                     }
-                    else if (btnno == 9)
+                    else if (ButtonNo == 9)
                     {
                         Application.LoadLevel(5);
                     }
-                    else if (btnno == 10)
+                    else if (ButtonNo == 10)
                     {
                         Application.LoadLevel(6);
                     }

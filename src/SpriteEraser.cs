@@ -26,15 +26,15 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 
     public virtual void CreateDummySprite()
     {
-		originalSprite = ((SpriteRenderer)((Component)this).GetComponent(typeof(SpriteRenderer))).sprite;
-		int mWidth = ((Texture)originalSprite.texture).width;
-		int mHeight = ((Texture)originalSprite.texture).height;
+		originalSprite = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite;
+		int mWidth = originalSprite.texture.width;
+		int mHeight = originalSprite.texture.height;
 		originalTextureDummy = new Texture2D (mWidth,mHeight);
 		// Needs a texture readable from script; reads the full texture from the origin.
 		originalTextureDummy.SetPixels(originalSprite.texture.GetPixels(0,0,mWidth,mHeight));
 		originalTextureDummy.Apply ();
-		((SpriteRenderer)((Component)this).GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create(originalTextureDummy,originalSprite.rect,new Vector2(0.5f, 0.5f),100);
-		maskedSprite = ((SpriteRenderer)((Component)this).GetComponent(typeof(SpriteRenderer))).sprite.texture;
+		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create(originalTextureDummy,originalSprite.rect,new Vector2(0.5f, 0.5f),100);
+		maskedSprite = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
     }
 
     public virtual void Update()
@@ -43,7 +43,6 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
         {
             if (Input.touchCount == 1)
             {
-            	bool swit = true;
                 Vector3 wp   = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 Vector2 touchPos  = new Vector2(wp.x,wp.y);
                 // Erases once per touch; detected blocks repeats until the finger lifts.
@@ -51,7 +50,7 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
                 {
 					Collider2D[] touchedObjects = Physics2D.OverlapPointAll(touchPos);
 					for (int i = 0; i<Extensions.get_length(touchedObjects);i++) {
-						if(touchedObjects[i] == ((UnityEngine.Collider2D)this.collider2D))
+						if(touchedObjects[i] == this.collider2D)
 						{
 							// Passes the mouse position, which Unity fills from the first touch on
 							// mobile.
@@ -59,10 +58,10 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 							detected = true;
 						}
 					}
-                    if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos) )
+                    if (this.collider2D == Physics2D.OverlapPoint(touchPos) )
                     {
-                    	if(AppController.SoundChk == swit)
-                    	SoundPoolInit.activity.Call<int>("playSound",new object[]{1*1,false});
+                    	if(AppController.SoundChk)
+                    	SoundPoolInit.activity.Call<int>("playSound",new object[]{1,false});
                     }
                 }
                 if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
@@ -87,9 +86,9 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
                 {
 					Collider2D[] touchedObjects = Physics2D.OverlapPointAll(touchPos);
 					for (int i = 0; i<Extensions.get_length(touchedObjects);i++) {
-						if(touchedObjects[i] == ((UnityEngine.Collider2D)this.collider2D))
+						if(touchedObjects[i] == this.collider2D)
 						{
-							Debug.Log(RuntimeServices.op_Addition("I found you",((Component)this.transform).name));
+							Debug.Log(RuntimeServices.op_Addition("I found you",this.transform.name));
 							Eating(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
 							break;
 						}
@@ -111,13 +110,13 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 		// its scaled size.
 		Vector3 objectPos = Camera.main.WorldToScreenPoint(this.transform.position);
 		Vector2 objectPos2D = new Vector2 (objectPos.x, objectPos.y);
-		Vector2 minW_Hpos = new Vector2 (objectPos2D.x - ((float)AppController.getMWidth (maskedSprite.width)/2), objectPos2D.y - ((float)AppController.getMHeight (maskedSprite.height)/2)); //center cordinates - half width
+		Vector2 minW_Hpos = new Vector2 (objectPos2D.x - (AppController.getMWidth (maskedSprite.width)/2), objectPos2D.y - (AppController.getMHeight (maskedSprite.height)/2)); //center cordinates - half width
 		Vector2 touchTransform = new Vector2 (touchPos.x - minW_Hpos.x, touchPos.y - minW_Hpos.y);
 		// Each transparent brush pixel clears alpha under it; with a 32-pixel brush at touch
 		// (50,50), it covers 34 to 65.
 		for (int x=0; x<dummyTexture.width; x++) {
 			for (int y=0; y<dummyTexture.height; y++) {
-				Vector2 position = new Vector2 ((float)AppController.getMWidth (touchTransform.x) - (dummyTexture.width / 2) + x, (float)AppController.getMHeight (touchTransform.y) - (dummyTexture.height / 2) + y);
+				Vector2 position = new Vector2 (AppController.getMWidth (touchTransform.x) - (dummyTexture.width / 2) + x, AppController.getMHeight (touchTransform.y) - (dummyTexture.height / 2) + y);
 				// Edge row and column 0 are skipped, and points past width or height are dropped.
 				if (dummyTexture.GetPixel(x,y).a == 0 && !(position.x >= maskedSprite.width) && !(position.x <= 0) && !(position.y >= maskedSprite.height) && !(position.y <= 0) ) {
 					colorPixel = maskedSprite.GetPixel (Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y));

@@ -19,29 +19,26 @@ public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var swit = true;
-        if (AppController.isPaused != swit && Input.touchCount == 1)
+        if (!AppController.isPaused && Input.touchCount == 1)
         {
             var wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
             var touchPos = new Vector2(wp.x, wp.y);
             var phase = Input.GetTouch(0).phase;
 
-            int btnno;
 
             if (phase == TouchPhase.Began && Detected)
             {
-                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                if (this.collider2D == Physics2D.OverlapPoint(touchPos))
                 {
-                    btnno = ButtonNo;
                     // Tidying the microwave swaps in the arranged object and counts one step
                     // toward completion.
-                    if (btnno == 1)
+                    if (ButtonNo == 1)
                     {
                         ArrangedMicrowaveOven.SetActive(true);
                         this.gameObject.SetActive(false);
                         AppController.LevelComplete++;
                     }
-                    else if (btnno == 2)
+                    else if (ButtonNo == 2)
                     {
                         // FridgeActivate alternates between 1 and 2 on each tap; only the first switch
                         // from 1 to 2 adds to LevelComplete.

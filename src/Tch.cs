@@ -15,7 +15,6 @@ public class Tch : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        bool swit = true;
         if (Input.touchCount == 1)
         {
             var wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -23,18 +22,16 @@ public class Tch : UnityEngine.MonoBehaviour
             var touchPos = new Vector2(wp.x, wp.y);
 
             var phase = Input.GetTouch(0).phase;
-            int btnno;
 
             if (phase == TouchPhase.Began && Detected)
             {
-                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                if (this.collider2D == Physics2D.OverlapPoint(touchPos))
                 {
-                	if(AppController.SoundChk == swit)
-                	SoundPoolInit.activity.Call<int>("playSound",new object[]{1*0,false});
-                    btnno = ButtonNo;
+                	if(AppController.SoundChk)
+                	SoundPoolInit.activity.Call<int>("playSound",new object[]{0,false});
                     // Returns to the menu; leaving from scene 7 also stores the played flag, which
                     // the escape logic reads.
-                    if (btnno == 0)
+                    if (ButtonNo == 0)
                     {
                         AppController.chartBoostMainMenu = true;
                         if (Application.loadedLevel == 7)
@@ -44,7 +41,7 @@ public class Tch : UnityEngine.MonoBehaviour
                         }
                         Application.LoadLevel(1);
                     }
-                    else if (btnno == 1)
+                    else if (ButtonNo == 1)
                     {
                         if (!ChartBoostAndroid.hasCachedInterstitial("GameLoopEnd")) ChartBoostAndroid.cacheInterstitial("GameLoopEnd");
                         // levelCheck moves only within 2 to 7: next stops at 7 and previous stops
@@ -53,14 +50,14 @@ public class Tch : UnityEngine.MonoBehaviour
                             AppController.levelCheck++;
                         Application.LoadLevel(AppController.levelCheck);
                     }
-                    else if (btnno == 2)
+                    else if (ButtonNo == 2)
                     {
                         if (!ChartBoostAndroid.hasCachedInterstitial("GameLoopEnd")) ChartBoostAndroid.cacheInterstitial("GameLoopEnd");
                         if (AppController.levelCheck > 2 && AppController.levelCheck <= 7)
                             AppController.levelCheck--;
                         Application.LoadLevel(AppController.levelCheck);
                     }
-                    else if (btnno == 3)
+                    else if (ButtonNo == 3)
                     {
                         // Tries one interstitial before choosing the result scene: 7 on Win, 8 on
                         // Loose, no load otherwise.

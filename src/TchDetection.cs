@@ -11,8 +11,7 @@ public class TchDetection : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var swit = true;
-        if (AppController.isPaused != swit && Input.touchCount == 1)
+        if (!AppController.isPaused && Input.touchCount == 1)
         {
             var wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
             var touchPos = new Vector2(wp.x, wp.y);
@@ -22,7 +21,7 @@ public class TchDetection : UnityEngine.MonoBehaviour
             // passes.
             if (phase == TouchPhase.Began || phase == TouchPhase.Moved && Detected)
             {
-                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                if (this.collider2D == Physics2D.OverlapPoint(touchPos))
                 {
                     // ButtonNo indexes ArrangedObjects, so it must be below the array length.
                     ArrangedObjects[ButtonNo].SetActive(true);

@@ -22,9 +22,8 @@ public class Touch : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        var swit = true;
         AppController.levelCheck = 2;
-        if (AudioListener.pause == swit)
+        if (AudioListener.pause)
         {
             SoundOff.SetActive(true);
             SoundOn.SetActive(false);
@@ -37,7 +36,6 @@ public class Touch : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var swit = true;
         // Only single-finger touches count, and none while a dialogue is open.
         if (!AppController.isDialogue && Input.touchCount == 1)
         {
@@ -47,17 +45,15 @@ public class Touch : UnityEngine.MonoBehaviour
 
             var phase = Input.GetTouch(0).phase;
 
-            int btnno;
             // Detected blocks repeated presses until the finger lifts, so one tap triggers one
             // action.
             if (phase == TouchPhase.Began && Detected)
             {
-                if (((UnityEngine.Collider2D)this.collider2D) == Physics2D.OverlapPoint(touchPos))
+                if (this.collider2D == Physics2D.OverlapPoint(touchPos))
                 {
-                	if(AppController.SoundChk == swit)
-                	SoundPoolInit.activity.Call<int>("playSound",new object[]{1*0,false});
-                    btnno = ButtonNo;
-                    if (btnno == 1)
+                	if(AppController.SoundChk)
+                	SoundPoolInit.activity.Call<int>("playSound",new object[]{0,false});
+                    if (ButtonNo == 1)
                     {
                         // Caches both interstitials before leaving, so they may be ready in later
                         // scenes.
@@ -65,22 +61,22 @@ public class Touch : UnityEngine.MonoBehaviour
                         if (!ChartBoostAndroid.hasCachedInterstitial("MainMenu")) ChartBoostAndroid.cacheInterstitial("MainMenu");
                         Application.LoadLevel(9);
                     }
-                    else if (btnno == 2)
+                    else if (ButtonNo == 2)
                     {
                         Application.OpenURL("market://search?q=pub:GARVAVEX");
                     }
-                    else if (btnno == 3)
+                    else if (ButtonNo == 3)
                     {
                         GoogleAnalytics.GAActivity.Call("generateGAEvent",new object[]{"UX","touch","RateUs",null});
                         Application.OpenURL("market://details?id=" + "com.garvavex.kitchencleanup");
                     }
                     //Sound On
-                    else if (btnno == 4)
+                    else if (ButtonNo == 4)
                     {
 
                         // Toggles between the two states; SoundChk and isSound are always set
                         // together.
-                        if (AppController.SoundChk == swit)
+                        if (AppController.SoundChk)
                         {
 
                             SoundOn.SetActive(false);

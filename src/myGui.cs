@@ -49,10 +49,8 @@ public class myGui : MonoBehaviour
             // For example, Timer 125.6 gives Minutes 2 and Seconds 5, shown as "02:05".
             Minutes = Mathf.Floor(Timer / 60);
             Seconds = Mathf.FloorToInt(Timer % 60);
-            string ConvMin = null;
-            string ConvSec = null;
-            ConvMin = Minutes.ToString();
-            ConvSec = Seconds.ToString();
+            string ConvMin = Minutes.ToString();
+            string ConvSec = Seconds.ToString();
             if (ConvMin.Length == 1)
                 ConvMin = "0" + ConvMin;
             if (ConvSec.Length == 1)

@@ -18,7 +18,7 @@ public class myGuiDialogueScreen : MonoBehaviour
     public void Awake()
     {
         rectPosition = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-        bubbleStyle.fontSize = Mathf.FloorToInt(AppController.getMWidth(fontSize)); ;
+        bubbleStyle.fontSize = Mathf.FloorToInt(AppController.getMWidth(fontSize));
         bubbleStyle.normal.textColor = fontColor;
         bubbleStyle.contentOffset = new Vector2(-AppController.getMWidth(89), -AppController.getMHeight(18));
     }
