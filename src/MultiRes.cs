@@ -10,7 +10,7 @@ public class MultiRes : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         // Minus one is Unity's never-sleep value, keeping the screen on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     public virtual void Start()
