@@ -8,7 +8,7 @@ public class OnTrigger:MonoBehaviour
 {
 	SpriteRenderer ObjSprite;
 	Animator Anim;
-	int i, j, k, l, m;
+	int i, j, spongeTouches, viperTouches, brushTouches;
 	
 	public virtual void Start ()
 	{
@@ -44,10 +44,10 @@ public class OnTrigger:MonoBehaviour
 		if (gameObject.tag == "Sponge" && other.gameObject.name == "Sponge") {
 			Anim = (Animator)gameObject.GetComponent (typeof(Animator));
 			Anim.SetTrigger ("Start");
-			k++;
+			spongeTouches++;
 			// Only the first touch counts; later touches replay the animation but add no progress.
 			// The counter lives on this object, so each target counts once.
-			if (k == 1) {
+			if (spongeTouches == 1) {
 			yield return new WaitForSeconds (1);
 			AppController.LevelComplete++;
 		}
@@ -57,8 +57,8 @@ public class OnTrigger:MonoBehaviour
 		if (gameObject.tag == "Viper" && other.gameObject.name == "Viper") {
 			Anim = (Animator)gameObject.GetComponent (typeof(Animator));
 			Anim.SetTrigger ("Start");
-			l++;
-			if (l == 1) {
+			viperTouches++;
+			if (viperTouches == 1) {
 				yield return new WaitForSeconds (1);
 				AppController.LevelComplete++;
 			}
@@ -67,8 +67,8 @@ public class OnTrigger:MonoBehaviour
 		if (gameObject.tag == "Brush" && other.gameObject.name == "BigBrush") {
 			Anim = (Animator)gameObject.GetComponent (typeof(Animator));
 			Anim.SetTrigger ("Start");
-			m++;
-			if (m == 1) {
+			brushTouches++;
+			if (brushTouches == 1) {
 				yield return new WaitForSeconds (1);
 				AppController.LevelComplete++;
 			}

@@ -26,9 +26,9 @@ public class RateUsDialogueBox : MonoBehaviour
     {
         if (Input.touchCount == 1)
         {
-            var Touch = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+            var wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
-            var touchPos = new Vector2(Touch.x, Touch.y);
+            var touchPos = new Vector2(wp.x, wp.y);
             if (Input.GetTouch(0).phase == TouchPhase.Began && Detected == true)
             {
                 // Acts only when the 2D collider found at the touch point is this object's own

@@ -8,7 +8,7 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 	public Texture2D dummyTexture;
 	private Sprite originalSprite;
 	private Texture2D originalTextureDummy;
-	private Texture2D maskedSprite;
+	private Texture2D maskedTexture;
 	private Color colorPixel;
 	private bool detected;
 
@@ -34,7 +34,7 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 		originalTextureDummy.SetPixels(originalSprite.texture.GetPixels(0,0,mWidth,mHeight));
 		originalTextureDummy.Apply ();
 		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create(originalTextureDummy,originalSprite.rect,new Vector2(0.5f, 0.5f),100);
-		maskedSprite = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
+		maskedTexture = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
     }
 
     public virtual void Update()
@@ -110,23 +110,23 @@ public class SpriteEraser : UnityEngine.MonoBehaviour
 		// its scaled size.
 		Vector3 objectPos = Camera.main.WorldToScreenPoint(this.transform.position);
 		Vector2 objectPos2D = new Vector2 (objectPos.x, objectPos.y);
-		Vector2 minW_Hpos = new Vector2 (objectPos2D.x - (AppController.getMWidth (maskedSprite.width)/2), objectPos2D.y - (AppController.getMHeight (maskedSprite.height)/2)); //center cordinates - half width
-		Vector2 touchTransform = new Vector2 (touchPos.x - minW_Hpos.x, touchPos.y - minW_Hpos.y);
+		Vector2 bottomLeft = new Vector2 (objectPos2D.x - (AppController.getMWidth (maskedTexture.width)/2), objectPos2D.y - (AppController.getMHeight (maskedTexture.height)/2)); //center cordinates - half width
+		Vector2 touchOnSprite = new Vector2 (touchPos.x - bottomLeft.x, touchPos.y - bottomLeft.y);
 		// Each transparent brush pixel clears alpha under it; with a 32-pixel brush at touch
 		// (50,50), it covers 34 to 65.
 		for (int x=0; x<dummyTexture.width; x++) {
 			for (int y=0; y<dummyTexture.height; y++) {
-				Vector2 position = new Vector2 (AppController.getMWidth (touchTransform.x) - (dummyTexture.width / 2) + x, AppController.getMHeight (touchTransform.y) - (dummyTexture.height / 2) + y);
+				Vector2 position = new Vector2 (AppController.getMWidth (touchOnSprite.x) - (dummyTexture.width / 2) + x, AppController.getMHeight (touchOnSprite.y) - (dummyTexture.height / 2) + y);
 				// Edge row and column 0 are skipped, and points past width or height are dropped.
-				if (dummyTexture.GetPixel(x,y).a == 0 && !(position.x >= maskedSprite.width) && !(position.x <= 0) && !(position.y >= maskedSprite.height) && !(position.y <= 0) ) {
-					colorPixel = maskedSprite.GetPixel (Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y));
+				if (dummyTexture.GetPixel(x,y).a == 0 && !(position.x >= maskedTexture.width) && !(position.x <= 0) && !(position.y >= maskedTexture.height) && !(position.y <= 0) ) {
+					colorPixel = maskedTexture.GetPixel (Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y));
 					colorPixel.a = 0;
-					maskedSprite.SetPixel (Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y), colorPixel);
+					maskedTexture.SetPixel (Mathf.FloorToInt(position.x), Mathf.FloorToInt(position.y), colorPixel);
 				}
 			}
 		}
 		// One Apply after the whole loop uploads all changes together.
-		maskedSprite.Apply ();
+		maskedTexture.Apply ();
 	}
 
     public virtual void Main()

@@ -7,7 +7,7 @@ public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
 
     private bool Detected = true;
 
-    private int cnt1 = 0;
+    private int arrangedCount = 0;
 
     public UnityEngine.GameObject ArrangedMicrowaveOven;
 
@@ -55,9 +55,9 @@ public class StillObjectsActiveByTouching : UnityEngine.MonoBehaviour
                             ArrangedFridge.SetActive(true);
                             ArrangedBottleFridge.SetActive(false);
                             AppController.FridgeActivate = 2;
-                            // cnt1 lives on this fridge, so its arrangement counts once a round.
-                            cnt1++;
-                            if (cnt1 == 1) AppController.LevelComplete++;
+                            // Kept on this fridge, so its arrangement counts once a round.
+                            arrangedCount++;
+                            if (arrangedCount == 1) AppController.LevelComplete++;
                         }
 
                     }
